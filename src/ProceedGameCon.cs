@@ -46,3 +46,8 @@ public class ProceedGameCon : MonoBehaviour
 
     }
 }
+
+public enum condition //ゲームの進行状態
+{
+    StandBy
+}
