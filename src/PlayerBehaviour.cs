@@ -70,6 +70,8 @@ public class PlayerBehaviour : MonoBehaviour
         // Uses the default Force mode, so the jump height depends on both _JumpPower and the
         // body's mass.
         _rb.AddForce(Vector2.up * _JumpPower);
+        // Arms the landing flag, so the landing that follows this jump scores.
+        isLanding.instance.Initialize_land();
     }
 
     //動かす関数

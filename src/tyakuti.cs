@@ -25,7 +25,6 @@ public class tyakuti : MonoBehaviour
         // 点数加算の音はスコアが増加したら（取得したアイテムだったら)
         // ランク判定音はゲームが終了したら
         // levelがspaceが押されたら→選択,選択したらgの値を入れて難易度を創設→使わない時GameScene
-        Object.Instantiate(source);
 
         // Each test key plays one effect and/or sound; the else-if chain lets only one fire per
         // frame.

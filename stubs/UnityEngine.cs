@@ -27,12 +27,6 @@ namespace UnityEngine
             return copy;
         }
 
-        public static T Instantiate<T>(T original) where T : Component
-        {
-            var copy = Instantiate(original.gameObject, original.transform.position, Quaternion.identity);
-            return (T)copy.components[original.gameObject.components.IndexOf(original)];
-        }
-
         static GameObject Clone(GameObject original, Transform parent)
         {
             var copy = new GameObject(original.name) { tag = original.tag, layer = original.layer, activeSelf = original.activeSelf };
