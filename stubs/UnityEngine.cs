@@ -65,7 +65,7 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
         public bool activeSelf { get; internal set; } = true;
-        public bool activeInHierarchy => activeSelf && (transform.up == null || transform.up.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => activeSelf && (transform.up == null || transform.up.gameObject.activeInHierarchy);
         internal bool inScene => !prefab && !destroyed;
 
         public T AddComponent<T>() where T : Component, new() => (T)Attach(new T());

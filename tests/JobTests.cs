@@ -117,8 +117,9 @@ public class JobTests
         var ball = GameWithBall();
         var near = Get("Near");
         Player.position = new Vector3(ball.transform.position.x - 1, Player.position.y, 0);
-        for (int i = 0; i < 100 && Count("[audio] Bullet_AS plays near") == 0; i++) Engine.Frame();
+        for (int i = 0; i < 100 && Get("NearEffect(Clone)") == null; i++) Engine.Frame();
         var effect = Get("NearEffect(Clone)");
+        Assert.Equal(1, Count("[audio] Bullet_AS plays near"));
         Assert.Equal(ball.transform.position.x, effect.transform.position.x);
         Engine.Frame();
         Assert.Equal(3, Life.playerLife);
