@@ -19,13 +19,14 @@ for (string line; (line = Console.ReadLine()) != null;)
     int frames = 1;
     var names = words.AsEnumerable();
     if (words.Length > 0 && int.TryParse(words[0], out var count)) (frames, names) = (count, words.Skip(1));
-    var keys = names.Select(name => Enum.TryParse(name, true, out KeyCode key) && Enum.IsDefined(key) ? key : (KeyCode?)null).ToArray();
-    if (keys.Contains(null))
+    var parsed = names.Select(name => Enum.TryParse(name, true, out KeyCode key) && Enum.IsDefined(key) ? key : (KeyCode?)null).ToArray();
+    if (parsed.Contains(null))
     {
         Console.Error.WriteLine($"unknown key in: {line}");
         continue;
     }
-    for (int i = 0; i < frames; i++) Engine.Frame(keys.Select(key => key.Value).ToArray());
+    var keys = parsed.Select(key => key.Value).ToArray();
+    for (int i = 0; i < frames; i++) Engine.Frame(keys);
 }
 
 static void Dump(Transform parent, string indent)

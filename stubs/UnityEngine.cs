@@ -81,6 +81,7 @@ namespace UnityEngine
                 rect.local = transform.local;
                 foreach (var o in Engine.objects) if (o.transform.up == transform) o.transform.up = rect;
                 components.Remove(transform);
+                Engine.components.Remove(transform);
                 transform = rect;
             }
             components.Add(c);
