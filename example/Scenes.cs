@@ -39,7 +39,7 @@ public static class Scenes
         var body = player.AddComponent<Rigidbody2D>();
         Box(player, 1, 1, false);
         var controller = player.AddComponent<DemoCollegeStudentController>();
-        var leg = Obj("Leg", 0, 1.4f, parent: player);
+        var leg = Obj("Leg", 0, 1.6f, parent: player); // 0.1 above the ground when standing: within the 0.2 ray, out of it after a jump's first step
         leg.tag = "ParticlePosLeg";
         Add<isLanding>(leg, "groundLayer", (LayerMask)(1 << GroundLayer));
         Add<PlayerBehaviour>(player, "_PlayerSpeed", 5f, "_JumpPower", 350f, "_rb", body, "groundLayer", (LayerMask)(1 << GroundLayer));

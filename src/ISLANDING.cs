@@ -61,7 +61,7 @@ public class isLanding : MonoBehaviour
     public bool isGrounded()
     {
         // myLaneとyajirushiの当たりを感知し、yazirushiに変数名を定義
-        RaycastHit2D yajirushi = Physics2D.Raycast(transform.position, Vector3.down, 0.0f, groundLayer);
+        RaycastHit2D yajirushi = Physics2D.Raycast(transform.position, Vector3.down, 0.2f, groundLayer);
 
         if (yajirushi.collider != null)
         {

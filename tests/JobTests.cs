@@ -163,6 +163,7 @@ public class JobTests
         Engine.Load("BelbenixVer3Scene");
         Life.playerLife = 100;
         Frames(40);
+        Assert.True(Get("Leg").transform.position.y > -0.5f); // the foot stands above the ground's top
         Assert.Equal("1", Score);
         Assert.Equal(1, Count("[audio] CombCon plays land0"));
         Assert.False(Get("CombText").activeSelf);
