@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// ISLANDING
+/// isLanding
 /// </summary>
 public class isLanding : MonoBehaviour
 {
