@@ -40,7 +40,7 @@ public class BulletManager : MonoBehaviour
             int randamX = Random.Range(-1, 2);
             // Spawns 10 units above the player's current height, so balls always start above the
             // view.
-            var new_normal_bullet = Instantiate(BulletPrefab, new Vector2(randamX, Player.transform.position.y + 10), Quaternion.identity);
+            Instantiate(BulletPrefab, new Vector2(randamX, Player.transform.position.y + 10), Quaternion.identity);
             timer = 0;
         }
     }

@@ -110,7 +110,6 @@ public class CombCon : MonoBehaviour
 
         nowPoint += getPoint;
         // Log10 of 0 is negative infinity, so the digit math needs nowPoint above 0 after the add.
-        int ONEdigit = (int)Mathf.Log10(nowPoint);
         if (nowPointDigit != (int)Mathf.Log10(nowPoint))
         {
             ShakeCombCon.instance.Move_CombText();
