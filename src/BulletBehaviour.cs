@@ -45,8 +45,8 @@ public class BulletBehaviour : MonoBehaviour
 
             ads.PlayOneShot(damageAudio);
             // The effect appears one unit above the player and is removed after two seconds.
-            var damageextincts = Instantiate(damageParticle, player.transform.position + new Vector3(0, 1, 0), Quaternion.identity);
-            Destroy(damageextincts, 2.0f);
+            var damageEffect = Instantiate(damageParticle, player.transform.position + new Vector3(0, 1, 0), Quaternion.identity);
+            Destroy(damageEffect, 2.0f);
             //弾を消す
             Destroy(gameObject);
         }

@@ -34,9 +34,9 @@ public class BulletNear : MonoBehaviour
             //ボールの通過の音
             ads.PlayOneShot(nearAudio);
             //エフェクトの発生と消滅
-            var damageextincts = Instantiate(nearParticle, this.transform.position, Quaternion.identity);
+            var nearEffect = Instantiate(nearParticle, this.transform.position, Quaternion.identity);
             // The near-miss effect is kept for two seconds.
-            Destroy(damageextincts, 2.0f);
+            Destroy(nearEffect, 2.0f);
 
             //弾を消す
             Destroy(gameObject);

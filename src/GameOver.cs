@@ -60,8 +60,8 @@ public class GameOver : MonoBehaviour
         bulletManager.enabled = false;
 
         // The death effect appears at the player's position and is removed after three seconds.
-        var damageextincts = Instantiate(DieParticle, player.transform.position, Quaternion.identity);
-        Destroy(damageextincts, 3.0f);
+        var dieEffect = Instantiate(DieParticle, player.transform.position, Quaternion.identity);
+        Destroy(dieEffect, 3.0f);
         BGM.Stop();
         isDie = true;
     }
