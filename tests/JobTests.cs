@@ -9,7 +9,7 @@ using Xunit;
 // The engine is one per process, as Unity's: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/jobs.md, then the rules they rest on, through the example's scenes.</summary>
+/// <summary>One test a job of the scripts, then the rules they rest on, through the example's scenes.</summary>
 public class JobTests
 {
     readonly StringWriter output = new StringWriter();
@@ -46,7 +46,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job1_SpaceOnTheTitleLoadsTheGame()
+    public void SpaceOnTheTitleLoadsTheGame()
     {
         Engine.Load("TitleMenu");
         Engine.Frame();
@@ -57,7 +57,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job2_ArrowsSetTheSpeedAndSpaceJumpsFromTheGround()
+    public void ArrowsSetTheSpeedAndSpaceJumpsFromTheGround()
     {
         Engine.Load("BelbenixVer3Scene");
         Frames(40);
@@ -75,7 +75,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job3_TheCameraStaysFourAboveThePlayer()
+    public void TheCameraStaysFourAboveThePlayer()
     {
         Engine.Load("BelbenixVer3Scene");
         Frames(60);
@@ -84,7 +84,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job4_ABallFallsFromTenAboveThePlayer()
+    public void ABallFallsFromTenAboveThePlayer()
     {
         var ball = GameWithBall().transform.position;
         Assert.Contains(ball.x, new[] { -1f, 0f, 1f });
@@ -93,7 +93,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job5_AHitCostsALifeWithSoundAndEffect()
+    public void AHitCostsALifeWithSoundAndEffect()
     {
         var ball = GameWithBall();
         Player.position = new Vector3(ball.transform.position.x, Player.position.y, 0);
@@ -112,7 +112,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job6_ABallOneUnitBesidePassesNear()
+    public void ABallOneUnitBesidePassesNear()
     {
         var ball = GameWithBall();
         var near = Get("Near");
@@ -129,7 +129,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job7_TheCleanUpZoneRemovesWhatEntersIt()
+    public void TheCleanUpZoneRemovesWhatEntersIt()
     {
         var ball = GameWithBall();
         ball.transform.position = Get("DestroyZone").transform.position;
@@ -138,7 +138,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job8_AtNoLifeTheGameIsOverAndSpaceRetries()
+    public void AtNoLifeTheGameIsOverAndSpaceRetries()
     {
         Engine.Load("BelbenixVer3Scene");
         Frames(40);
@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job9_LandingsScoreAndTheNextOnesChain()
+    public void LandingsScoreAndTheNextOnesChain()
     {
         Engine.Load("BelbenixVer3Scene");
         Life.playerLife = 100;
@@ -181,7 +181,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_TheGameStartsStandingByWithTheBoardHidden()
+    public void TheGameStartsStandingByWithTheBoardHidden()
     {
         Engine.Load("BelbenixVer3Scene");
         Get("GameOver").GetComponent<GameOver>().enabled = false;
@@ -191,7 +191,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_EachTestKeyPlaysItsEffectAndSound()
+    public void EachTestKeyPlaysItsEffectAndSound()
     {
         Engine.Load("EffectTest");
         var keys = new[] { KeyCode.A, KeyCode.B, KeyCode.C, KeyCode.D, KeyCode.E, KeyCode.G, KeyCode.H, KeyCode.I, KeyCode.J, KeyCode.K, KeyCode.L, KeyCode.M, KeyCode.N };
@@ -201,7 +201,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_ALoopedEffectStopsAndIsRemoved()
+    public void ALoopedEffectStopsAndIsRemoved()
     {
         Engine.Load("EffectTest");
         var looped = Get("LoopedEffect");
@@ -213,7 +213,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_EffectsTurnAndMove()
+    public void EffectsTurnAndMove()
     {
         Engine.Load("EffectTest");
         Frames(50);
@@ -229,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_TheCameraCirclesItsCentre()
+    public void TheCameraCirclesItsCentre()
     {
         Engine.Load("EffectTest");
         Frames(50);
@@ -240,7 +240,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_TheBookThanksAndMovesAlongItsTrack()
+    public void TheBookThanksAndMovesAlongItsTrack()
     {
         Engine.Load("EffectTest");
         Frames(10);
